@@ -150,3 +150,10 @@ namespace Demo
 		protected virtual void DrawScene() { }
 	}
 }
+
+namespace Demo
+{
+	class OpenGLESWindow : EglWindow
+	{
+	}
+}
