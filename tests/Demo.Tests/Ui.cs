@@ -79,6 +79,18 @@ namespace Demo.Tests
             return Do(() => Tap(WF.Application.OpenForms.Cast<WF.Control>().Reverse().Select(f => Find<WF.Control>(f, text)).First(c => c != null)));
         }
 
+        /// <summary>Whether an open window shows a visible control with that text.</summary>
+        public static bool Shows(string text)
+        {
+            return WF.Application.OpenForms.Cast<WF.Form>().Any(f => f.Visible && Find<WF.Control>(f, text) != null);
+        }
+
+        /// <summary>A command message to the window, as the SDK sends one.</summary>
+        public static void Command(WF.Form window, uint id)
+        {
+            window.GetType().GetMethod("OnMzCommand", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { id, 0u });
+        }
+
         public static T Window<T>() where T : WF.Form
         {
             return WF.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
