@@ -125,7 +125,7 @@ namespace MeizuSDK.Presentation
 
     public static class Application
     {
-        public static string StartupPath { get { return WF.Application.StartupPath; } }
+        public static string StartupPath { get { return AppDomain.CurrentDomain.BaseDirectory; } }
     }
 
     public static class NativeMethods
