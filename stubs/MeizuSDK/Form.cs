@@ -81,6 +81,9 @@ namespace MeizuSDK.Presentation
             }
         }
 
+        // On the phone a control added later lies above those added before it.
+        protected override void OnControlAdded(WF.ControlEventArgs e) { base.OnControlAdded(e); e.Control.BringToFront(); }
+
         protected virtual void OnPaint(PaintEventArgs e) { base.OnPaint(e); }
         protected virtual void OnPaintBackground(PaintEventArgs e) { base.OnPaintBackground(e); }
         protected override void OnPaint(WF.PaintEventArgs e) { OnPaint(new PaintEventArgs(e.Graphics, e.ClipRectangle)); }

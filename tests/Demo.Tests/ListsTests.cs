@@ -40,7 +40,7 @@ namespace Demo.Tests
                 Ui.Expect(" 用户选择了第4项【测试数据_^&*#$%$#%<>?|+_5】"),
                 Ui.Do(() =>
                 {
-                    var letters = Ui.Find<AlphabetBar>(Ui.Window<ListWindow>());
+                    var letters = Ui.Window<ListWindow>().GetChildAtPoint(new System.Drawing.Point(460, 300)) as AlphabetBar;
                     Ui.Drag(letters, 10, letters.Height - 5, 10, letters.Height - 5);
                     Assert.Equal("Z", letters.CurrentLetter);
                 }));

@@ -61,14 +61,14 @@ namespace Demo.Tests
         public void FingerShowsAButtonOfItsSizeUnderItUntilLifted()
         {
             MultiTouchWindow window = null;
-            Func<Rectangle> touch = () => window.Controls.OfType<Button>().First().Bounds;
+            Func<Rectangle[]> touches = () => window.Controls.OfType<Button>().Select(b => b.Bounds).ToArray();
             Ui.Run(
                 Ui.Open<MultiTouchWindow>(),
                 Ui.Until(() => (window = Ui.Window<MultiTouchWindow>()) != null),
                 Ui.Do(() => Ui.Drag(window, 100, 200, 150, 250, up: false)),
-                Ui.Do(() => Assert.Equal(new Rectangle(120, 220, 60, 60), touch())),
+                Ui.Do(() => Assert.Equal(new[] { Rectangle.Empty, new Rectangle(120, 220, 60, 60) }, touches())),
                 Ui.Do(() => Ui.Drag(window, 150, 250, 150, 250)),
-                Ui.Do(() => Assert.Equal(Size.Empty, touch().Size)));
+                Ui.Do(() => Assert.All(touches(), touch => Assert.Equal(Size.Empty, touch.Size))));
         }
 
         [Fact]
