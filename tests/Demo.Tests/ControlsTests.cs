@@ -81,7 +81,12 @@ namespace Demo.Tests
         {
             var today = DateTime.Now.ToString("yyyy年MM月dd日");
             var chosen = new DateTime(2020, DateTime.Now.Month, DateTime.Now.Day).ToString("yyyy年MM月dd日");
-            Func<bool> year2020 = Ui.Do(() => Ui.Find<WF.NumericUpDown>(WF.Application.OpenForms.Cast<WF.Form>().Last()).Value = 2020);
+            Func<bool> year2020 = Ui.Do(() =>
+            {
+                var columns = WF.Application.OpenForms.Cast<WF.Form>().Last().Controls.OfType<WF.NumericUpDown>().ToArray();
+                Assert.Equal(new[] { DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day }, columns.Select(c => (int)c.Value));
+                columns[0].Value = 2020;
+            });
             Bluetooth.CanOpen = false;
             try
             {

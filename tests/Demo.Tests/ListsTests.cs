@@ -13,6 +13,7 @@ namespace Demo.Tests
                 Ui.Open<GridMenuWindow>(),
                 Ui.Press("Open GridMenu"),
                 Ui.Do(() => Assert.True(new[] { "菜单项1", "菜单项2", "菜单项3", "菜单项4" }.All(Ui.Shows))),
+                Ui.Do(() => Assert.Equal(Ui.Find<ToolBar>(Ui.Window<GridMenuWindow>()).Top, Ui.Find<GridMenu>(Ui.Window<GridMenuWindow>()).Bottom)),
                 Ui.Press("Open GridMenu"),
                 Ui.Do(() => Assert.False(Ui.Shows("菜单项1"))),
                 Ui.Press("Open GridMenu"),

@@ -22,7 +22,8 @@ namespace Demo.Tests
                 Ui.Until(() => (window = Ui.Window<PictureWindow>()) != null),
                 Ui.Do(() => Assert.True(window.IsDialog)),
                 Ui.Press("返回"),
-                Ui.Do(() => Assert.Same(Ui.Window<MainWindow>(), WF.Application.OpenForms.Cast<WF.Form>().Single())));
+                Ui.Do(() => Assert.Same(Ui.Window<MainWindow>(), WF.Application.OpenForms.Cast<WF.Form>().Single())),
+                Ui.Do(() => Assert.Equal(MeizuSDK.Presentation.DialogResult.Cancel, window.DialogResult)));
         }
 
         [Fact]
