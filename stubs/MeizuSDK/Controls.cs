@@ -18,6 +18,13 @@ namespace MeizuSDK.Presentation
 
         public Type ButtonType { get; set; }
 
+        // X11 has no window of no size: a button sized to nothing is hidden instead.
+        protected override void SetBoundsCore(int x, int y, int width, int height, WF.BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, height, specified);
+            if ((specified & WF.BoundsSpecified.Size) != 0) Visible = width > 0 && height > 0;
+        }
+
         public class StateEventArgs : EventArgs
         {
             public State State { get; internal set; }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using MeizuSDK.Presentation;
 using Xunit;
@@ -33,9 +34,9 @@ namespace Demo.Tests
                 Ui.Until(() => Ui.Shows("请稍候...")),
                 Ui.Until(() => !Ui.Shows("请稍候...")),
                 Ui.Do(() => Assert.Equal(1200, (list = Ui.Find<ListBox>(Ui.Window<ListWindow>())).Items.Count)),
-                Ui.Do(() => Ui.Drag(list, 10, 80, 12, 85)),
+                Ui.Do(() => Ui.Drag(list, 10, 80, 12, 85, () => Assert.Equal(Color.LightSkyBlue.ToArgb(), Ui.Pixel(list, 200, 75).ToArgb()))),
                 Ui.Expect(" 用户选择了第1项【测试数据_^&*#$%$#%<>?|+_2】"),
-                Ui.Do(() => Ui.Drag(list, 10, 300, 10, 20)),
+                Ui.Do(() => Ui.Drag(list, 10, 300, 10, 20, () => Assert.Equal(Color.White.ToArgb(), Ui.Pixel(list, 200, 5).ToArgb()))),
                 Ui.Do(() => Assert.Null(Ui.Window<MessageBox>())),
                 Ui.Do(() => Ui.Drag(list, 10, 10, 10, 10)),
                 Ui.Expect(" 用户选择了第4项【测试数据_^&*#$%$#%<>?|+_5】"),

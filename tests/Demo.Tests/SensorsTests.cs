@@ -61,14 +61,12 @@ namespace Demo.Tests
         public void FingerShowsAButtonOfItsSizeUnderItUntilLifted()
         {
             MultiTouchWindow window = null;
-            Func<Rectangle[]> touches = () => window.Controls.OfType<Button>().Select(b => b.Bounds).ToArray();
+            Func<Rectangle[]> touches = () => window.Controls.OfType<Button>().Where(b => b.Visible).Select(b => b.Bounds).ToArray();
             Ui.Run(
                 Ui.Open<MultiTouchWindow>(),
                 Ui.Until(() => (window = Ui.Window<MultiTouchWindow>()) != null),
-                Ui.Do(() => Ui.Drag(window, 100, 200, 150, 250, up: false)),
-                Ui.Do(() => Assert.Equal(new[] { Rectangle.Empty, new Rectangle(120, 220, 60, 60) }, touches())),
-                Ui.Do(() => Ui.Drag(window, 150, 250, 150, 250)),
-                Ui.Do(() => Assert.All(touches(), touch => Assert.Equal(Size.Empty, touch.Size))));
+                Ui.Do(() => Ui.Drag(window, 100, 200, 150, 250, () => Assert.Equal(new[] { new Rectangle(120, 220, 60, 60) }, touches()))),
+                Ui.Do(() => Assert.Empty(touches())));
         }
 
         [Fact]
@@ -77,14 +75,7 @@ namespace Demo.Tests
             Ui.Run(
                 Ui.Open<OpenGLESWindow>(),
                 Ui.Until(() => Ui.Window<OpenGLESWindow>() != null),
-                Ui.Until(() =>
-                {
-                    using (var pixel = new Bitmap(1, 1))
-                    {
-                        using (var g = Graphics.FromImage(pixel)) g.CopyFromScreen(Ui.Window<OpenGLESWindow>().PointToScreen(new Point(240, 20)), Point.Empty, new Size(1, 1));
-                        return pixel.GetPixel(0, 0).ToArgb() == Color.Black.ToArgb();
-                    }
-                }));
+                Ui.Until(() => Ui.Pixel(Ui.Window<OpenGLESWindow>(), 240, 20).ToArgb() == Color.Black.ToArgb()));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -112,12 +113,24 @@ namespace Demo.Tests
         /// <summary>A tap on the control, as the finger's click raises it.</summary>
         public static void Tap(WF.Control control) { Raise(control, "OnClick", EventArgs.Empty); }
 
-        /// <summary>The finger down, moved and up at those points, in the control's coordinates.</summary>
-        public static void Drag(WF.Control control, int x, int y, int toX, int toY, bool up = true)
+        /// <summary>The finger down, moved, held while <paramref name="held"/> runs, and lifted, in the control's coordinates.</summary>
+        public static void Drag(WF.Control control, int x, int y, int toX, int toY, Action held = null)
         {
             Raise(control, "OnMouseDown", new WF.MouseEventArgs(WF.MouseButtons.Left, 1, x, y, 0));
             Raise(control, "OnMouseMove", new WF.MouseEventArgs(WF.MouseButtons.Left, 0, toX, toY, 0));
-            if (up) Raise(control, "OnMouseUp", new WF.MouseEventArgs(WF.MouseButtons.Left, 1, toX, toY, 0));
+            if (held != null) held();
+            Raise(control, "OnMouseUp", new WF.MouseEventArgs(WF.MouseButtons.Left, 1, toX, toY, 0));
+        }
+
+        /// <summary>The colour the screen shows at that point of the control, once it has painted.</summary>
+        public static Color Pixel(WF.Control control, int x, int y)
+        {
+            control.Refresh();
+            using (var pixel = new Bitmap(1, 1))
+            {
+                using (var g = Graphics.FromImage(pixel)) g.CopyFromScreen(control.PointToScreen(new Point(x, y)), Point.Empty, new Size(1, 1));
+                return pixel.GetPixel(0, 0);
+            }
         }
 
         static void Raise(WF.Control control, string method, EventArgs e)
