@@ -143,7 +143,8 @@ namespace MeizuSDK.Presentation
         {
             Text = caption;
             FormBorderStyle = WF.FormBorderStyle.FixedDialog;
-            StartPosition = WF.FormStartPosition.CenterParent;
+            StartPosition = WF.FormStartPosition.Manual;
+            Location = new Point(20, 250);
             ClientSize = new Size(440, 220);
             Controls.Add(new WF.Label { Text = text, Bounds = new Rectangle(10, 10, 420, 140) });
             var ok = new WF.Button { Text = "确定", DialogResult = WF.DialogResult.OK, Bounds = new Rectangle(160, 160, 120, 50) };
