@@ -52,21 +52,22 @@ namespace Demo.Tests
         public void ListMenuScrollsEmptiesAndFillsTheList()
         {
             ListBox list = null;
+            var openMenu = Ui.Do(() => Ui.Tap(Ui.Find<ToolBar>(Ui.Window<ListWindow>()).Controls[2]));
             Ui.Run(
                 Ui.Open<ListWindow>(),
                 Ui.Until(() => (list = Ui.Find<ListBox>(Ui.Window<ListWindow>()))?.Items.Count == 1200),
-                Ui.Do(() => Ui.Tap(Ui.Find<ToolBar>(Ui.Window<ListWindow>()).Controls[2])),
+                openMenu,
                 Ui.Press("滚到底部"),
                 Ui.Do(() => Ui.Drag(list, 10, 10, 10, 10)),
                 Ui.Expect(" 用户选择了第1190项【测试数据_^&*#$%$#%<>?|+_1191】"),
-                Ui.Do(() => Ui.Tap(Ui.Find<ToolBar>(Ui.Window<ListWindow>()).Controls[2])),
+                openMenu,
                 Ui.Press("滚到顶部"),
                 Ui.Do(() => Ui.Drag(list, 10, 10, 10, 10)),
                 Ui.Expect(" 用户选择了第0项【测试数据_^&*#$%$#%<>?|+_1】"),
-                Ui.Do(() => Ui.Tap(Ui.Find<ToolBar>(Ui.Window<ListWindow>()).Controls[2])),
+                openMenu,
                 Ui.Press("清空列表"),
                 Ui.Do(() => Assert.Equal(0, list.Items.Count)),
-                Ui.Do(() => Ui.Tap(Ui.Find<ToolBar>(Ui.Window<ListWindow>()).Controls[2])),
+                openMenu,
                 Ui.Press("填充列表"),
                 Ui.Until(() => list.Items.Count == 1200),
                 Ui.Do(() => Ui.Command(Ui.Window<ListWindow>(), 1)),
