@@ -12,7 +12,7 @@ namespace Demo
 		TextBox textbox = new TextBox();
 		Button btnFlyMode = new Button();
 		Label label = new Label();
-		Switch swiBluetook = new Switch();
+		Switch swiBluetooth = new Switch();
 		MultilineTextBox multilineTextBox = new MultilineTextBox();
 		Button dateButton = new Button();
 		GradientButton btnVibrate = new GradientButton();
@@ -48,14 +48,14 @@ namespace Demo
 			btnFlyMode.ButtonType = MeizuSDK.Presentation.Button.Type.CUSTOM_1;
 			btnFlyMode.Click += new EventHandler(btnFlyMode_Click);
 
-			swiBluetook.Location = new System.Drawing.Point(10, 280);
-			swiBluetook.StateChanged += new EventHandler<Button.StateEventArgs>(swiBluetooth_StateChanged);
+			swiBluetooth.Location = new System.Drawing.Point(10, 280);
+			swiBluetooth.StateChanged += new EventHandler<Button.StateEventArgs>(swiBluetooth_StateChanged);
 
 
 			btnVibrate.Text = "马达震动";
 			btnVibrate.Location = new System.Drawing.Point(10, 380);
 			btnVibrate.Size = new System.Drawing.Size(220, 100);
-			btnVibrate.Click += new EventHandler(gradientButton_Click);
+			btnVibrate.Click += new EventHandler(btnVibrate_Click);
 
 			label.Text = "我是Label";
 			label.Size = new System.Drawing.Size(200, 48);
@@ -74,7 +74,7 @@ namespace Demo
 			this.scrollPanel.Controls.Add(textbox);
 			this.scrollPanel.Controls.Add(btnFlyMode);
 			this.scrollPanel.Controls.Add(label);
-			this.scrollPanel.Controls.Add(swiBluetook);
+			this.scrollPanel.Controls.Add(swiBluetooth);
 			this.scrollPanel.Controls.Add(dateButton);
 			this.scrollPanel.Controls.Add(multilineTextBox);
 			this.scrollPanel.Controls.Add(btnVibrate);
@@ -88,7 +88,7 @@ namespace Demo
 			Toast.Show("HdVer：" + DeviceEnv.HardwareVersion.ToString());
 		}
 
-		void gradientButton_Click(object sender, EventArgs e)
+		void btnVibrate_Click(object sender, EventArgs e)
 		{
 			MotorVibrateAPI.SetVibrateOn(3000, 1000);
 		}

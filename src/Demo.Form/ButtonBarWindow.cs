@@ -5,9 +5,9 @@ using System.Drawing;
 
 namespace Demo
 {
-	class ButtonBarWindowWindow : DemoWindowBase
+	class ButtonBarWindow : DemoWindowBase
 	{
-		int buttonBarIndex; // ButtonBar的ID
+		int buttonBarId; // ButtonBar的ID
 
 		ButtonBar buttonBar = new ButtonBar();
 
@@ -16,7 +16,7 @@ namespace Demo
 		TextBox textbox = new TextBox();
 		Label label = new Label();			
 
-		public ButtonBarWindowWindow()
+		public ButtonBarWindow()
 			: base()
 		{
 			// 创建ButtonBar
@@ -26,7 +26,7 @@ namespace Demo
 			buttonBar.SetButtonText(0, "Button0");
 			buttonBar.SetButtonText(1, "Button1");
 			buttonBar.SetButtonText(2, "Button2");
-			buttonBarIndex = buttonBar.Id;
+			buttonBarId = buttonBar.Id;
 			
 			// 设置buttonBar的基本信息
 			buttonBar.Parent = this;

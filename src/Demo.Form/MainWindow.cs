@@ -10,7 +10,7 @@ namespace Demo
 	{
 		static readonly Type[] windows =
 		{
-			typeof(ButtonBarWindowWindow), typeof(IconToolBarWindow), typeof(BasicControlWindow), typeof(PopupProgressWindow),
+			typeof(ButtonBarWindow), typeof(IconToolBarWindow), typeof(BasicControlWindow), typeof(PopupProgressWindow),
 			typeof(COMWindow), typeof(GravitySensorWindow), typeof(GridMenuWindow), typeof(IRSensorWindow), typeof(ListWindow),
 			typeof(MultiTouchWindow), typeof(PictureWindow), typeof(ScrollableWindow), typeof(OpenGLESWindow),
 		};

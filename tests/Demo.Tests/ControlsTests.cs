@@ -13,7 +13,7 @@ namespace Demo.Tests
         public void ButtonBarTabsShowTheirPagesAndButtonsSayTheirNames()
         {
             Ui.Run(
-                Ui.Open<ButtonBarWindowWindow>(),
+                Ui.Open<ButtonBarWindow>(),
                 Ui.Press("Button_1"),
                 Ui.Expect("我是ButtonBar中的按钮，我的名字是：Button_1"),
                 Ui.Press("Button1"),

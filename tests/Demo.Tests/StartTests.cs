@@ -14,7 +14,7 @@ namespace Demo.Tests
                 Ui.Do(() =>
                 {
                     var entries = Ui.Window<MainWindow>().Controls.OfType<MeizuSDK.Presentation.ScrollableControl>().Single().Controls.Cast<WF.Control>().Select(c => c.Text);
-                    Assert.Equal(new[] { "ButtonBarWindowWindow", "IconToolBarWindow", "BasicControlWindow", "PopupProgressWindow", "COMWindow",
+                    Assert.Equal(new[] { "ButtonBarWindow", "IconToolBarWindow", "BasicControlWindow", "PopupProgressWindow", "COMWindow",
                         "GravitySensorWindow", "GridMenuWindow", "IRSensorWindow", "ListWindow", "MultiTouchWindow", "PictureWindow",
                         "ScrollableWindow", "OpenGLESWindow" }, entries);
                 }),
