@@ -49,8 +49,8 @@ namespace Demo
         {
             WaitDialog.Begin(this);
 
-            toolbar.SetTextButton(ToolBarButtonIndex.Middle, true, true, "拍照");
-            toolbar.SetTextButton(ToolBarButtonIndex.Left, true, true, "聚焦");
+            toolbar.SetTextButton(ToolBarButtonIndex.MIDDLE, true, true, "拍照");
+            toolbar.SetTextButton(ToolBarButtonIndex.LEFT, true, true, "聚焦");
 
             if (camera != null)
             {
@@ -76,7 +76,7 @@ namespace Demo
 
         protected override void toolbar_ButtonClick(object sender, ToolBar.ButtonEventArgs e)
         {
-            if (e.Index == ToolBarButtonIndex.Left)
+            if (e.Index == ToolBarButtonIndex.LEFT)
             {
                 // Start to focus ， to exit focus mode using StopAF().
                 if (camera != null)
@@ -85,7 +85,7 @@ namespace Demo
                     MessageBox.Show("对焦结束。");
                 }
             }
-            else if (e.Index == ToolBarButtonIndex.Middle)
+            else if (e.Index == ToolBarButtonIndex.MIDDLE)
             {
                 // Take a picture and save picture to designated location.
                 if (camera != null)
@@ -93,8 +93,8 @@ namespace Demo
                     camera.TakePhoto();
                     camera.Dispose();
                     MessageBox.Show("拍照完成！");
-                    toolbar.SetTextButton(ToolBarButtonIndex.Middle, false, false, "");
-                    toolbar.SetTextButton(ToolBarButtonIndex.Left, false, false, "");
+                    toolbar.SetTextButton(ToolBarButtonIndex.MIDDLE, false, false, "");
+                    toolbar.SetTextButton(ToolBarButtonIndex.LEFT, false, false, "");
                     picBox.Visible = true;
                     picBox.LoadFromFile(Path.Combine(@"\Disk\Photo\Camera Album", "CameraTest.png"));
                     picBox.Invalidate();

@@ -49,14 +49,14 @@ namespace Demo
             this.Controls.Add(menu);
 
             // 设置按钮
-            toolbar.SetTextButton(ToolBarButtonIndex.Middle, true, true, "Open GridMenu");
+            toolbar.SetTextButton(ToolBarButtonIndex.MIDDLE, true, true, "Open GridMenu");
         }
 
         protected override void toolbar_ButtonClick(object sender, ToolBar.ButtonEventArgs e)
         {
             base.toolbar_ButtonClick(sender, e);
             
-            if (e.Index == ToolBarButtonIndex.Middle)
+            if (e.Index == ToolBarButtonIndex.MIDDLE)
             {
                 if (menu.IsContinue())
                 {

@@ -62,7 +62,7 @@ namespace Demo
                 IRSensorLevel level = IRSensor.GetLevel();
                 switch (level)
                 {
-                    case IRSensorLevel.IR_IR_UNIT_INVALID:
+                    case IRSensorLevel.IR_UNIT_INVALID:
                         {
                             MessageBox.Show("红外探测等级：无", "消息");
 

@@ -54,7 +54,7 @@ namespace Demo
             gmItem = new GridMenuItem(DefaultGridMenuId + 4, "填充列表", img4, img4Pressed);
             menu.Items.Add(gmItem);
 
-            toolbar.SetIconButton(ToolBarButtonIndex.Right, true, true, imgOption, imgOptionPressed, null);
+            toolbar.SetIconButton(ToolBarButtonIndex.RIGHT, true, true, imgOption, imgOptionPressed, null);
 
             list.Location = new Point(0, 0);
             list.Size = new Size(this.Size.Width, this.Size.Height - 70);
@@ -128,7 +128,7 @@ namespace Demo
         {
             base.toolbar_ButtonClick(sender, e);
 
-            if (e.Index == ToolBarButtonIndex.Right)
+            if (e.Index == ToolBarButtonIndex.RIGHT)
             {
                 if (menu.IsContinue())
                 {

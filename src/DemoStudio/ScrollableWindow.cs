@@ -67,7 +67,7 @@ namespace Demo
         {
             base.toolbar_ButtonClick(sender, e);
 
-            if (e.Index == ToolBarButtonIndex.Middle)
+            if (e.Index == ToolBarButtonIndex.MIDDLE)
             {
                 MessageBox.Show(String.Format("您选择了[{0}]个列表项", checkBoxList.SelectedItems.Length), "消息");
             }

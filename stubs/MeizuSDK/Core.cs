@@ -62,7 +62,7 @@ namespace MeizuSDK.Core
         public GravityData Data { get; set; } = new GravityData { Z = -1 };
     }
 
-    public enum IRSensorLevel { IR_IR_UNIT_INVALID, IR_UNIT_HIGH, IR_UNIT_MIDDLE, IR_UNIT_LOW, IR_UNIT_MAX }
+    public enum IRSensorLevel { IR_UNIT_INVALID, IR_UNIT_HIGH, IR_UNIT_MIDDLE, IR_UNIT_LOW, IR_UNIT_MAX }
 
     /// <summary>The proximity sensor: a report reaches each registered window's WndProc with its message.</summary>
     public static class IRSensor

@@ -160,7 +160,7 @@ namespace MeizuSDK.Presentation
         }
     }
 
-    public enum ToolBarButtonIndex { Left, Middle, Right, LEFT = Left, MIDDLE = Middle, RIGHT = Right }
+    public enum ToolBarButtonIndex { LEFT, MIDDLE, RIGHT }
 
     /// <summary>A bar of buttons across the bottom 70 px of the window; phone keys take no focus.</summary>
     public abstract class KeyBar : WF.Panel
@@ -216,7 +216,7 @@ namespace MeizuSDK.Presentation
 
         public void SetMiddleButton(bool visible, bool enabled, string text, ImagingHelper image, ImagingHelper pressed, ImagingHelper disabled)
         {
-            SetButton(ToolBarButtonIndex.Middle, visible, enabled, text, image);
+            SetButton(ToolBarButtonIndex.MIDDLE, visible, enabled, text, image);
         }
 
         void SetButton(ToolBarButtonIndex index, bool visible, bool enabled, string text, ImagingHelper image)
