@@ -11,7 +11,6 @@ namespace Demo
 
         public COMWindow()
         {
-            scrollPanel = new ScrollableControl();
             scrollPanel.Size = new Size(this.Width, this.Height - 70);
             scrollPanel.Location = new Point(0, 0);
             this.Controls.Add(scrollPanel);
