@@ -92,7 +92,7 @@ namespace Demo
 		private void RunDrawScene()
 		{
 			var rect = ClientRectangle;
-			gl2.glViewport(rect.Left, ClientRectangle.Top, ClientRectangle.Width, ClientRectangle.Height);
+			gl2.glViewport(rect.Left, rect.Top, rect.Width, rect.Height);
 			DrawScene();
 		}
 

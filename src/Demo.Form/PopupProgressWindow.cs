@@ -81,8 +81,7 @@ namespace Demo
 		protected override void OnMzCommand(uint wParam, uint lParam)
 		{
 			base.OnMzCommand(wParam, lParam);
-		    var i = NativeMethods.LOWORD(wParam);
-			if (i == 1u) // 设置取消按钮的id
+			if (NativeMethods.LOWORD(wParam) == 1u) // 设置取消按钮的id
 			{
 				timer.Enabled = false;
 				progress.Hide();

@@ -78,8 +78,8 @@ namespace Demo
 
         protected override void OnMzCommand(uint wParam, uint lParam)
         {
-            int guid = (int)NativeMethods.LOWORD(wParam);
-            GridMenuItem gmItem = menu.Items[guid];
+            int itemId = (int)NativeMethods.LOWORD(wParam);
+            GridMenuItem gmItem = menu.Items[itemId];
             if (gmItem != null)
             {
                 MessageBox.Show(String.Format("您点击了ID为[{0}]的菜单项[{1}]。", gmItem.ItemId, gmItem.Text), "GridMenu");

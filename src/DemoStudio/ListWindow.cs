@@ -23,7 +23,7 @@ namespace Demo
         ImagingHelper imgOptionPressed;
 
         GridMenu menu;
-        private int DefaultGridMenuId = 2000;
+        private const int DefaultGridMenuId = 2000;
 
         public ListWindow()
         {
@@ -153,26 +153,26 @@ namespace Demo
 
         protected override void OnMzCommand(uint wParam, uint lParam)
         {
-            int guid = (int)NativeMethods.LOWORD(wParam);
-            GridMenuItem gmItem = menu.Items[guid];
+            int itemId = (int)NativeMethods.LOWORD(wParam);
+            GridMenuItem gmItem = menu.Items[itemId];
             if (gmItem != null)
             {
                 switch (gmItem.ItemId)
                 {
                     // 滚到顶部
-                    case 2000 + 1:
+                    case DefaultGridMenuId + 1:
                         list.ScrollToTop();
                         break;
                     // 滚到底部
-                    case 2000 + 2:
+                    case DefaultGridMenuId + 2:
                         list.ScrollToBottom();
                         break;
                     // 清空列表
-                    case 2000 + 3:
+                    case DefaultGridMenuId + 3:
                         list.Items.Clear();
                         break;
                     // 填充列表
-                    case 2000 + 4:
+                    case DefaultGridMenuId + 4:
                         this.FillList();
                         break;
                     default:
